@@ -1,0 +1,6 @@
+/// <summary>
+/// PlayerPrefs keys.
+/// </summary>
+public class MyGamePrefs {
+	public const string ClaimWelcomeBonus = "ClaimWelcomeBonus";
+}

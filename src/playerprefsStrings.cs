@@ -1,0 +1,6 @@
+/// <summary>
+/// PlayerPrefs keys, named by ToString().
+/// </summary>
+public enum playerprefsStrings {
+	totalScore
+}
