@@ -289,11 +289,10 @@ public class ForMenuAnimations : MonoBehaviour {
 		iTween.ValueTo(gameObject,iTween.Hash("from",0,"to",1,"onupdate","FillAmount","time",0.5f,"delay",1,"easeType",iTween.EaseType.linear));
 		
 		
-		for(int i=0;i<buttons.Length;i++)
+		for(int i=1;i<buttons.Length;i++)
 		{
-		// Every pass targets buttons[1], so the tween is queued buttons.Length times on that one
-		// button; buttons[0] follows separately after 2 s.
-		iTween.ScaleTo(buttons[1].gameObject,iTween.Hash("x",1,"y",1,"delay",0.5f,"islocal",true,"time",0.5,"easetype",iTween.EaseType.easeOutQuint));
+		// Every button but buttons[0] grows in after 0.5 s; buttons[0] follows separately after 2 s.
+		iTween.ScaleTo(buttons[i].gameObject,iTween.Hash("x",1,"y",1,"delay",0.5f,"islocal",true,"time",0.5,"easetype",iTween.EaseType.easeOutQuint));
 		}
 		iTween.ScaleTo(buttons[0].gameObject,iTween.Hash("x",1,"y",1,"delay",2f,"islocal",true,"time",0.5,"easetype",iTween.EaseType.easeOutQuint))
 ;		
@@ -540,10 +539,9 @@ public class ForMenuAnimations : MonoBehaviour {
 		MenuManager._instance._currentPage=Pages.Upgrades;
 
         // Every fifth visit shows the upgrade popup, but only once at least three levels are
-        // unlocked; otherwise the count keeps rising past 5 and the popup never shows again until
-        // the static is reset.
+        // unlocked; until then the count keeps rising, and the first visit after the unlock shows it.
         UpgradePageCount++;
-        if (UpgradePageCount == 5 && StaticVariables.unlockedLevels>=3)
+        if (UpgradePageCount >= 5 && StaticVariables.unlockedLevels>=3)
         {
             UpgaradePopUp.gameObject.SetActive(true);
             UpgradePageCount = 0;

@@ -70,11 +70,17 @@ public class MenuTests
         {
             ForMenuAnimations page = Page(kind);
             Game.Command("open " + kind);
-            Game.Command("wait 4");
+            Game.Command("wait 1.5");
+            if (kind == Pages.levelComplete)
+            {
+                Assert.Equal(0, page.buttons[0].transform.localScale.x);
+                Assert.All(page.buttons.Skip(1), button => Assert.Equal(1, button.transform.localScale.x));
+            }
+            Game.Command("wait 2.5");
             if (kind != Pages.levelComplete && kind != Pages.levelFail) Assert.Equal(kind, MenuManager._instance._currentPage);
             Assert.Equal(new Vector2(1, 1), (Vector2)page.title.transform.localScale);
             Assert.Equal(1, page.titleBG.fillAmount);
-            Assert.Equal(1, page.buttons[0].transform.localScale.x);
+            Assert.All(kind == Pages.levelFail ? page.buttons.Take(1) : page.buttons, button => Assert.Equal(1, button.transform.localScale.x));
             if (kind != Pages.Menu && kind != Pages.levelFail) Assert.Equal(1, page.texts[1].GetComponent<Text>().color.a);
         }
     }
@@ -104,11 +110,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void UpgradePopupNeedsThreeLevels()
+    public void UpgradePopupNeedsThreeLevelsAndComesBackOnceUnlocked()
     {
         StartMenu();
         StaticVariables.unlockedLevels = 2;
         Assert.DoesNotContain(true, Enumerable.Range(0, 5).Select(_ => VisitUpgrades()));
+        StaticVariables.unlockedLevels = 3;
+        Assert.Contains(true, Enumerable.Range(0, 5).Select(_ => VisitUpgrades()));
     }
 
     [Fact]
