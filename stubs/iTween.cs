@@ -74,9 +74,16 @@ public class iTween : MonoBehaviour
         if (!running)
         {
             running = true;
-            start = kind == Kind.Value ? new Vector3(Number("from", 0), 0, 0) : Current();
-            if (kind == Kind.Value) end = new Vector3(Number("to", 0), 0, 0);
-            else if (!endFixed) end = Axes(start);
+            if (kind == Kind.Value)
+            {
+                start = new Vector3(Number("from", 0), 0, 0);
+                end = new Vector3(Number("to", 0), 0, 0);
+            }
+            else
+            {
+                start = Current();
+                if (!endFixed) end = Axes(start);
+            }
         }
         float t = Math.Min(1, (elapsed - delay) / Number("time", 1));
         Apply(t == 1 ? end : start + (end - start) * Ease(t));
