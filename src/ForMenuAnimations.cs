@@ -560,7 +560,7 @@ public class ForMenuAnimations : MonoBehaviour {
 		// for the bar and pos2 for the title, because a MoveFrom would take the y = 0 left by
 		// OnUpgradePageReverse as its target.
 		downBar.transform.localPosition=new Vector2(pos1.x,0);
-		title.transform.localPosition=new Vector2(pos1.x,0);
+		title.transform.localPosition=new Vector2(pos2.x,0);
 		
 		iTween.MoveTo(downBar.gameObject,iTween.Hash("x",pos1.x,"y",pos1.y,"delay",0.8f,"time",0.8f,"easetype",iTween.EaseType.linear,"islocal",true));
 		iTween.MoveTo(title.gameObject,iTween.Hash("x",pos2.x,"y",pos2.y,"delay",0.8,"time",0.5f,"easetype",iTween.EaseType.linear,"islocal",true));
