@@ -19,7 +19,6 @@ public class MenuCharacter : MonoBehaviour
 		// Detaching first makes the move target world space, so the parent's transform no longer
 		// offsets or carries the character.
 		transform.parent=null;
-		float x = transform.position.x;
 		// Linear ease over 0.5 seconds covers the path at constant speed.
 		iTween.MoveTo(this.gameObject, iTween.Hash("x",-2.29f,"y", 30f,"z", 16.5f, "time", 0.5f,"easeType",iTween.EaseType.linear));
 	}
