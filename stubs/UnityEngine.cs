@@ -1,5 +1,5 @@
 // Plain stand-in of the Unity engine (UnityEngine), not Unity itself: only the members that src/ and the
-// example call, behaving as Unity does where a job rests on it. Transforms carry position only (no
+// example call, behaving as Unity does where the scripts rest on it. Transforms carry position only (no
 // rotation, and a parent's scale does not reach its children). Host.cs runs it.
 using System;
 using System.Collections;
